@@ -127,6 +127,14 @@ namespace MapviewLib
 	/// GMMapView Wrapper
 	/// </summary>
 	#region GMMapView Wrapper
+	/// <summary>
+	/// The component's class interface: callers declare this type, and new GMMapView() creates a GMMapViewClass.
+	/// </summary>
+	[ComImport, Guid("47E3FD0E-88A2-11CF-A17B-006097382A1E"), CoClass(typeof(GMMapViewClass))]
+	public interface GMMapView : _DMapview, _DMapviewEvents_Event
+	{
+	}//GMMapView
+
 	[ComImport, ClassInterface(((short)0)), TypeLibType(((short)34)), Guid("47E3FD0D-88A2-11CF-A17B-006097382A1E"), ComSourceInterfaces("MapviewLib._DMapviewEvents\0\0")]
 	public class GMMapViewClass : _DMapview, GMMapView, _DMapviewEvents_Event
     {
@@ -205,6 +213,27 @@ namespace MapviewLib
 
 	#region _DMapviewEvents
 	/// <summary>
+	/// _DMapviewEvents : the component's event dispinterface; its Guid is the one that
+	/// _DMapviewEvents_EventProvider.Init asks the connection point for.
+	/// </summary>
+	#region _DMapviewEvents Dispinterface
+	[ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("47E3FD0F-88A2-11CF-A17B-006097382A1E")]
+	public interface _DMapviewEvents
+	{
+	}//_DMapviewEvents
+	#endregion	// _DMapviewEvents Dispinterface
+
+	/// <summary>
+	/// _DMapviewEvents_Event : the .NET side of the component's events.
+	/// </summary>
+	#region _DMapviewEvents_Event
+	[ComEventInterface(typeof(_DMapviewEvents), typeof(_DMapviewEvents_EventProvider))]
+	public interface _DMapviewEvents_Event
+	{
+	}//_DMapviewEvents_Event
+	#endregion	// _DMapviewEvents_Event
+
+	/// <summary>
 	/// _DMapviewEvents_EventProvider : Provides Connect/Disconnect mechanism for obtaining connection points.
 	/// </summary>
 	#region _DMapviewEvents_EventProvider
@@ -243,6 +272,19 @@ namespace MapviewLib
 		public _DMapviewEvents_EventProvider(object container)
 		{
 			this.m_ConnectionPointContainer = (UCOMIConnectionPointContainer)container;
+		}
+
+		/// <summary>
+		/// Unadvises every sink helper from the connection point, then drops the connection point
+		/// so that the cleanup runs only once.
+		/// </summary>
+		private void Finalize()
+		{
+			if (this.m_ConnectionPoint == null)
+				return;
+			foreach (_DMapviewEvents_SinkHelper helper in this.m_aEventSinkHelpers)
+				this.m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+			this.m_ConnectionPoint = null;
 		}
 
 		// Dispose
