@@ -11,7 +11,7 @@ namespace MapviewLib
 	/// _DMapview Wrapper Interface
 	/// </summary>
 	#region _DMapview Wrapper
-	[ComImport, TypeLibType(((short)4112)), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("47E3FD0E-88A2-11CF-A17B-006097382A1E")]
+	[ComImport, TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("47E3FD0E-88A2-11CF-A17B-006097382A1E")]
 	public interface _DMapview
 	{
 		/// <summary>
@@ -58,10 +58,10 @@ namespace MapviewLib
 		int WorldToWindow(double worldX, double worldY, double worldZ, ref int windowX, ref int windowY);
 
 		/// <summary>
-		/// The TypeLibFunc flag 0x40 marks this member as hidden in the type library; it can still
+		/// The TypeLibFunc flag FHidden marks this member as hidden in the type library; it can still
 		/// be called through this interface.
 		/// </summary>
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(15)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(15)]
 		int GetViewMatrix(ref double transX, ref double transY, ref double scaling);
 
 		[DispId(19), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
@@ -96,19 +96,19 @@ namespace MapviewLib
 		/// The four corner points are passed as separate XYZ triples in order, twelve doubles in
 		/// all; reordering the parameters changes which corner each value means.
 		/// </summary>
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(40)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(40)]
 		int ZoomRectangle(double x1, double y1, double z1, double x2, double y2, double z2, double x3, double y3, double z3, double x4, double y4, double z4);
 
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x29)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x29)]
 		int WindowDistanceToWorldDistance(double dWindowDistance, ref double dWorldDistance);
 
-		[DispId(0x2a), TypeLibFunc(64), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+		[DispId(0x2a), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
 		int WorldDistanceToWindowDistance(double dWorldDistance, ref double dWindowDistance);
 
 		/// <summary>
 		/// hPalette is passed as a plain int handle, not as a managed object.
 		/// </summary>
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x2b)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x2b)]
 		int SaveDisplayToFile([MarshalAs(UnmanagedType.BStr)] string filename, int hPalette);
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace MapviewLib
 	{
 	}//GMMapView
 
-	[ComImport, ClassInterface(((short)0)), TypeLibType(((short)34)), Guid("47E3FD0D-88A2-11CF-A17B-006097382A1E"), ComSourceInterfaces("MapviewLib._DMapviewEvents\0\0")]
+	[ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), Guid("47E3FD0D-88A2-11CF-A17B-006097382A1E"), ComSourceInterfaces("MapviewLib._DMapviewEvents\0\0")]
 	public class GMMapViewClass : _DMapview, GMMapView, _DMapviewEvents_Event
     {
 		/// <summary>
@@ -169,7 +169,7 @@ namespace MapviewLib
 		[DispId(14), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
 		public virtual extern int WorldToWindow(double worldX, double worldY, double worldZ, ref int windowX, ref int windowY);
 
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(15)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(15)]
 		public virtual extern int GetViewMatrix(ref double transX, ref double transY, ref double scaling);
 
 		[DispId(19), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
@@ -193,16 +193,16 @@ namespace MapviewLib
 		[DispId(0x21), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
 		public virtual extern int BroadcastWorldPoint(int nMsg, int nMetaKeyFlag, double worldX, double worldY, double worldZ, [In, Optional, MarshalAs(UnmanagedType.Struct)] object bMoveCursor);
 
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(40)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(40)]
 		public virtual extern int ZoomRectangle(double x1, double y1, double z1, double x2, double y2, double z2, double x3, double y3, double z3, double x4, double y4, double z4);
 
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x29)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x29)]
 		public virtual extern int WindowDistanceToWorldDistance(double dWindowDistance, ref double dWorldDistance);
 
-		[DispId(0x2a), TypeLibFunc(64), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+		[DispId(0x2a), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
 		public virtual extern int WorldDistanceToWindowDistance(double dWorldDistance, ref double dWindowDistance);
 
-		[TypeLibFunc(((short)0x40)), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x2b)]
+		[TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x2b)]
 		public virtual extern int SaveDisplayToFile([MarshalAs(UnmanagedType.BStr)] string filename, int hPalette);
 
 		[DispId(-552), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
@@ -303,7 +303,7 @@ namespace MapviewLib
 	/// <summary>
 	/// _DMapviewEvents_SinkHelper
 	/// </summary>
-	[ClassInterface((short)0)]
+	[ClassInterface(ClassInterfaceType.None)]
 	internal sealed class _DMapviewEvents_SinkHelper : _DMapviewEvents
 	{
 		/// <summary>
