@@ -252,14 +252,11 @@ namespace MapviewLib
 		/// </summary>
 		private void Init()
 		{
-			UCOMIConnectionPoint ppCP = null;
 			// This GUID identifies the event interface whose connection point is requested; it
 			// must match the component's source interface exactly.
 			Guid gUID = new Guid(new byte[] { 15, 0xfd, 0xe3, 0x47, 0xa2, 0x88, 0xcf, 0x11, 0xa1, 0x7b, 0, 0x60, 0x97, 0x38, 0x2a, 30 });
-			// If the container has no such connection point, ppCP stays null and the cast below
-			// stores null.
-			this.m_ConnectionPointContainer.FindConnectionPoint(ref gUID, out ppCP);
-			this.m_ConnectionPoint = (UCOMIConnectionPoint)ppCP;
+			// If the container has no such connection point, m_ConnectionPoint stays null.
+			this.m_ConnectionPointContainer.FindConnectionPoint(ref gUID, out this.m_ConnectionPoint);
 			// The sink list is created here and not in the constructor, so it exists only after
 			// Init has run.
 			this.m_aEventSinkHelpers = new ArrayList();
